@@ -107,6 +107,22 @@ namespace MouseKeySimple.Tests
 			Assert.StartsWith("MouseKeySimple ", shown.Controls["lblName"].Text);
 		}
 		[Fact]
+		public void KeyButtonsTypeIntoFocusedWindow()
+		{
+			using (MainForm strip = Start())
+			using (Form window = new Form()) {
+				TextBox box = new TextBox { Multiline = true, Dock = DockStyle.Fill };
+				window.Controls.Add(box);
+				window.Show();
+				box.AppendText("ab");
+				Xdotool("windowfocus --sync " + window.Handle);
+				Click(strip, "cmdBS");
+				Assert.True(Until(() => box.Text == "a"));
+				Click(strip, "cmdEnter");
+				Assert.True(Until(() => box.Lines.Length == 2));
+			}
+		}
+		[Fact]
 		public void CloseEndsProgram()
 		{
 			using (Process app = Process.Start("mono", "\"" + new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath + "\"")) {
