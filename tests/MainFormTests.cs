@@ -123,6 +123,17 @@ namespace MouseKeySimple.Tests
 			}
 		}
 		[Fact]
+		public void FullStartsOnScreenKeyboard()
+		{
+			Process[] keyboards = null;
+			using (MainForm strip = Start()) {
+				Click(strip, "cmdFull");
+				Assert.True(Until(() => (keyboards = Array.FindAll(Process.GetProcesses(), p => p.ProcessName.EndsWith("xvkbd"))).Length > 0));
+			}
+			foreach (Process keyboard in keyboards)
+				keyboard.Kill();
+		}
+		[Fact]
 		public void CloseEndsProgram()
 		{
 			using (Process app = Process.Start("mono", "\"" + new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath + "\"")) {
