@@ -190,6 +190,7 @@ namespace MouseKeySimple
 		{
 			AboutForm f=new AboutForm();
 			f.ShowDialog();
+			f.Dispose();
 		}
 		void cmdHelp_Click(object sender, EventArgs e)
 		{

@@ -86,6 +86,7 @@ namespace MouseKeySimple.Tests
 		public void InfoShowsAboutBoxModallyAndOKClosesIt()
 		{
 			AboutForm shown = null;
+			string name = null;
 			bool modal = false, closed = false;
 			using (MainForm strip = Start())
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 }) {
@@ -94,6 +95,7 @@ namespace MouseKeySimple.Tests
 						if (f is AboutForm && shown == null) {
 							shown = (AboutForm)f;
 							modal = f.Modal;
+							name = f.Controls["lblName"].Text;
 							f.FormClosed += delegate { closed = true; };
 							((Button)f.Controls["cmdOK"]).PerformClick();
 							break;
@@ -104,7 +106,8 @@ namespace MouseKeySimple.Tests
 				Assert.True(Until(() => closed));
 			}
 			Assert.True(modal);
-			Assert.StartsWith("MouseKeySimple ", shown.Controls["lblName"].Text);
+			Assert.True(shown.IsDisposed);
+			Assert.StartsWith("MouseKeySimple ", name);
 		}
 		[Fact]
 		public void KeyButtonsTypeIntoFocusedWindow()
